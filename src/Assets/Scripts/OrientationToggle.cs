@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OrientationToggle : MonoBehaviour
+{
+    public void ToggleOrient()
+    {
+           Screen.orientation = ScreenOrientation.Portrait;
+    }
+
+       
+}

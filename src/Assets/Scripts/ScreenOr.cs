@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ScreenOr : MonoBehaviour
+{
+    
+    void Start()
+    {
+         Screen.orientation = ScreenOrientation.Portrait;
+    }
+
+   
+}
