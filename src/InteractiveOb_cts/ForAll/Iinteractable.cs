@@ -1,0 +1,6 @@
+public interface Iinteractable
+{
+    void Interact();
+
+    void RestoreColor();
+}
