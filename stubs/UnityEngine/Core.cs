@@ -229,6 +229,7 @@ namespace UnityEngine
 
         static void Remove(GameObject go)
         {
+            go.transform.parent = null;
             foreach (Transform child in go.transform) Remove(child.gameObject);
             objects.Remove(go);
         }
