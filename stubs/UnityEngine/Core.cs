@@ -182,13 +182,14 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            List<Coroutine> waiting = routines.ToList();
             foreach (MonoBehaviour mb in Running().Where(m => !m.started))
             {
                 mb.started = true;
                 mb.Call("Start");
             }
             foreach (MonoBehaviour mb in Running().Where(m => m.started)) mb.Call("Update");
-            foreach (Coroutine co in routines.ToList())
+            foreach (Coroutine co in waiting)
             {
                 if (!co.owner.gameObject.activeInHierarchy || !objects.Contains(co.owner.gameObject)) routines.Remove(co);
                 else if (!(co.routine.Current is AsyncOperation op) || op.isDone)
