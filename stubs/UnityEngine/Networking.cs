@@ -36,7 +36,6 @@ namespace UnityEngine.Networking
     {
         readonly HttpRequestMessage request;
         public DownloadHandler downloadHandler = new DownloadHandler();
-        public long responseCode;
         public string error;
         public bool isNetworkError;
         public bool isHttpError;
@@ -59,12 +58,11 @@ namespace UnityEngine.Networking
             {
                 using var client = new HttpClient();
                 using HttpResponseMessage response = await client.SendAsync(request);
-                responseCode = (long)response.StatusCode;
                 downloadHandler.data = await response.Content.ReadAsByteArrayAsync();
                 if (!response.IsSuccessStatusCode)
                 {
                     isHttpError = true;
-                    error = $"HTTP/1.1 {responseCode} {response.ReasonPhrase}";
+                    error = $"HTTP/1.1 {(int)response.StatusCode} {response.ReasonPhrase}";
                 }
             }
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
