@@ -62,7 +62,7 @@ public class AccountAndDataTests
         Lab.Fresh();
         Scenes.DataScene();
         Assert.Equal(new[] { "Parts", "Use" }, DataTypeButtons());
-        Assert.False(GameObject.Find("ButtonTemplate") != null);
+        Assert.Null(GameObject.Find("ButtonTemplate"));
 
         GameObject.Find("btn_1").GetComponent<Button>().onClick.Invoke();
         Engine.Frame();
