@@ -170,7 +170,7 @@ public static class Scenes
         RevolivingInteractionScript rn = Script<RevolivingInteractionScript>("Spot8_Nosepiece");
         rn.Item = Part("Spot8_Nosepiece", "Nosepiece", "Objective4X", "Objective10X", "Objective40X");
         rn.angleToRotate = new Vector3(0, 120, 0);
-        rn.angleToRotate2 = new Vector3(0, 240, 0);
+        rn.angleToRotate2 = new Vector3(0, 120, 0);
         rn.ActiveRNText = rn4Text;
         rn.ActiveRNText2 = rn10Text;
         rn.ActiveRNText3 = rn40Text;

@@ -54,6 +54,7 @@ public class ProcedureTests
             Assert.Equal(GameObject.Find(ms.MicroStepsList[step].step.name), ms.InteractionItem);
             Hold(40);
             Assert.Equal(doneTexts[step], Text(step));
+            if (step == 14 || step == 16) Assert.Equal(Quaternion.Euler(0, step == 14 ? 120 : 240, 0), Lab.Find<Transform>("Nosepiece").rotation);
             Assert.True(ms.VBInteractions.isOkToGoToNext);
             Tap(next);
             Assert.True(ms.VBInteractions.isNext);

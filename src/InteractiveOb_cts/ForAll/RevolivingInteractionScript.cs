@@ -69,7 +69,7 @@ public class RevolivingInteractionScript : MonoBehaviour, Iinteractable
 
             if (RNisRotatedCounter == 1)
             {
-                currentRotation += angleToRotate * Time.deltaTime * 5f;
+                currentRotation += angleToRotate;
 
                 Item.transform.eulerAngles = currentRotation;
                 currentRotation = angleToRotate;
@@ -78,7 +78,7 @@ public class RevolivingInteractionScript : MonoBehaviour, Iinteractable
             }
             else if (RNisRotatedCounter == 2)
             {
-                currentRotation += angleToRotate2 * Time.deltaTime * 5f;
+                currentRotation += angleToRotate2;
 
                 Item.transform.eulerAngles = currentRotation;
                 currentRotation = angleToRotate;
