@@ -26,6 +26,7 @@ public class AccountAndDataTests
         Lab.Fresh();
         LogIn("LoginButton", "student", "lens2026");
         Assert.True(Engine.RunUntil(() => SceneIs("1_DataScene")));
+        Assert.Equal("https", Lab.proxy.Asked.First().Scheme);
 
         Lab.Fresh();
         LogIn("LoginButton", "student", "wrong");

@@ -1,5 +1,7 @@
 // The tests' start: the lab's API stand-in on a loopback port, reached through the proxy setting, and a new
 // world for each test (the engine stand-in is static, so the tests run one at a time).
+using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -12,6 +14,7 @@ public static class Lab
 {
     static readonly int port = FreePort();
     static readonly object server = LabServer.Start(port);
+    public static Proxy proxy;
 
     static int FreePort()
     {
@@ -27,7 +30,8 @@ public static class Lab
     {
         Engine.Reset();
         Scenes.Setup();
-        HttpClient.DefaultProxy = new WebProxy($"http://127.0.0.1:{(serverReachable ? port : FreePort())}");
+        HttpClient.DefaultProxy = proxy = new Proxy { Address = new Uri($"http://127.0.0.1:{(serverReachable ? port : FreePort())}") };
+        Environment.SetEnvironmentVariable("SSL_CERT_FILE", LabServer.CertificateFile);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         LoadButtons.langButtonisPressed = 0;
         LoadButtons.bPressedName = "EN";
@@ -36,4 +40,20 @@ public static class Lab
     }
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+}
+
+// The proxy setting, noting each address the app asks for.
+public class Proxy : IWebProxy
+{
+    public Uri Address;
+    public readonly List<Uri> Asked = new List<Uri>();
+    public ICredentials Credentials { get; set; }
+
+    public Uri GetProxy(Uri destination)
+    {
+        lock (Asked) Asked.Add(destination);
+        return Address;
+    }
+
+    public bool IsBypassed(Uri host) => false;
 }

@@ -1,13 +1,25 @@
 // Stand-in for the lab's web API (login.php, get_datatypes.php, get_general_screen_texts.php, get_data.php):
 // a small ASP.NET server on 127.0.0.1 with its records in data.json beside it. The scripts' addresses stay as
-// they are: http_proxy=http://127.0.0.1:PORT points them here, and it takes such proxy-form requests.
+// they are: http_proxy=http://127.0.0.1:PORT points them here, and it takes such proxy-form requests. For the
+// https address (login) https_proxy points here too: it answers the CONNECT and serves TLS with a certificate of
+// its own for the lab's host, written to lab.crt beside it; SSL_CERT_FILE names that file to the app.
 // dotnet run --project stubs/Server -- [port]   (5080 by default)
 using System;
+using System.Buffers;
 using System.IO;
+using System.IO.Pipelines;
 using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Connections;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Server.Kestrel.Core;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
@@ -20,8 +32,16 @@ public static class LabServer
         JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
         WebApplicationBuilder builder = WebApplication.CreateBuilder();
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
+        X509Certificate2 certificate = Certificate("www.microscope-lab.example");
+        builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen =>
+        {
+            ConnectionDelegate plain = null;
+            listen.Protocols = HttpProtocols.Http1;
+            listen.Use(next => async connection => await (await Tunnel(connection.Transport) ? next : plain)(connection));
+            listen.UseHttps(certificate);
+            listen.Use(next => plain = next);
+        }));
         WebApplication app = builder.Build();
-        app.Urls.Add($"http://127.0.0.1:{port}");
 
         app.MapPost("/api/login.php", async (HttpRequest request) =>
         {
@@ -51,5 +71,41 @@ public static class LabServer
 
         app.Start();
         return app;
+    }
+
+    public static string CertificateFile => Path.Combine(AppContext.BaseDirectory, "lab.crt");
+
+    static X509Certificate2 Certificate(string host)
+    {
+        var request = new CertificateRequest("CN=" + host, RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var names = new SubjectAlternativeNameBuilder();
+        names.AddDnsName(host);
+        request.CertificateExtensions.Add(names.Build());
+        X509Certificate2 certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
+        File.WriteAllText(CertificateFile, certificate.ExportCertificatePem());
+        return certificate;
+    }
+
+    // A connection that opens with CONNECT gets its answer and goes on into TLS; any other is left unread.
+    static async Task<bool> Tunnel(IDuplexPipe transport)
+    {
+        while (true)
+        {
+            ReadResult read = await transport.Input.ReadAsync();
+            string head = Encoding.ASCII.GetString(read.Buffer.ToArray());
+            int end = head.IndexOf("\r\n\r\n");
+            if (!head.StartsWith("CONNECT ") && (head.Length >= 8 || read.IsCompleted))
+            {
+                transport.Input.AdvanceTo(read.Buffer.Start);
+                return false;
+            }
+            if (end >= 0)
+            {
+                transport.Input.AdvanceTo(read.Buffer.GetPosition(end + 4));
+                await transport.Output.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection Established\r\n\r\n"));
+                return true;
+            }
+            transport.Input.AdvanceTo(read.Buffer.Start, read.Buffer.End);
+        }
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for Unity's UnityWebRequest, WWWForm and AsyncOperation, over HttpClient, which honours
-// the http_proxy setting. A coroutine that yields the request goes on when the request is done.
+// the http_proxy and https_proxy settings; SSL_CERT_FILE, as OpenSSL reads it, names the certificates trusted in
+// place of the system's. A coroutine that yields the request goes on when the request is done.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -56,7 +58,14 @@ namespace UnityEngine.Networking
         {
             try
             {
-                using var client = new HttpClient();
+                var handler = new SocketsHttpHandler();
+                string trusted = Environment.GetEnvironmentVariable("SSL_CERT_FILE");
+                if (trusted != null)
+                {
+                    handler.SslOptions.CertificateChainPolicy = new X509ChainPolicy { TrustMode = X509ChainTrustMode.CustomRootTrust };
+                    handler.SslOptions.CertificateChainPolicy.CustomTrustStore.ImportFromPemFile(trusted);
+                }
+                using var client = new HttpClient(handler);
                 using HttpResponseMessage response = await client.SendAsync(request);
                 downloadHandler.data = await response.Content.ReadAsByteArrayAsync();
                 if (!response.IsSuccessStatusCode)

@@ -11,7 +11,7 @@ public class Web : MonoBehaviour
         form.AddField("loginUser", username);
         form.AddField("loginPass", password);
 
-        using (UnityWebRequest www = UnityWebRequest.Post("http://www.microscope-lab.example/api/login.php", form))
+        using (UnityWebRequest www = UnityWebRequest.Post("https://www.microscope-lab.example/api/login.php", form))
         {
             yield return www.SendWebRequest();
 
