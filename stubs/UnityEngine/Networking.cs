@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -30,8 +29,7 @@ namespace UnityEngine.Networking
 
     public class DownloadHandler
     {
-        public byte[] data;
-        public string text => Encoding.UTF8.GetString(data);
+        public string text;
     }
 
     public class UnityWebRequest : IDisposable
@@ -67,7 +65,7 @@ namespace UnityEngine.Networking
                 }
                 using var client = new HttpClient(handler);
                 using HttpResponseMessage response = await client.SendAsync(request);
-                downloadHandler.data = await response.Content.ReadAsByteArrayAsync();
+                downloadHandler.text = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode)
                 {
                     isHttpError = true;

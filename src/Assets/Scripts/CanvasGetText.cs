@@ -37,9 +37,6 @@ public class CanvasGetText : MonoBehaviour
                 jsonText = www.downloadHandler.text;
 
                 DisplayObjectText();
-
-                byte[] results = www.downloadHandler.data;
-
             }
         }
     }

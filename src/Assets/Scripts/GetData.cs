@@ -43,8 +43,6 @@ public class GetData : MonoBehaviour
                 jsonText = www.downloadHandler.text;
 
                 DisplayObjectText();
-
-                byte[] results = www.downloadHandler.data;
                 
             }
         }

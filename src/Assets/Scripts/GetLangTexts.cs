@@ -49,7 +49,6 @@ public class GetLangTexts : MonoBehaviour
                 jsonText = www.downloadHandler.text;
 
                 DisplayObjectText();
-                byte[] results = www.downloadHandler.data;
             }
         }
     }
