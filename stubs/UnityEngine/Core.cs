@@ -26,10 +26,10 @@ namespace UnityEngine
         }
 
         // Copies the object, its children and their components; references inside the copy point into the copy.
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<object, object>();
-            GameObject copy = Clone((GameObject)original, map, null);
+            GameObject copy = Clone(original as GameObject, map, null);
             foreach (Component c in map.Values.OfType<Component>())
                 for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -39,7 +39,7 @@ namespace UnityEngine
                         else if (v != null && map.TryGetValue(v, out object mapped)) f.SetValue(c, mapped);
                     }
             Engine.Awake(copy);
-            return copy;
+            return (T)(Object)copy;
         }
 
         static GameObject Clone(GameObject src, Dictionary<object, object> map, Transform parent)

@@ -31,7 +31,7 @@ public class ButtonsManager : MonoBehaviour
 
         SceneManager.LoadScene("3_ChooseMode");
 
-        Debug.Log(("load scene and pass variable. dataype id:" + get_datatype_id()));
+        Debug.Log("load scene and pass variable. dataype id:" + get_datatype_id());
     }
 
     public void set_datatype_id(int id)

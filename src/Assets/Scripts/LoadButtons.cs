@@ -81,38 +81,37 @@ public class LoadButtons : MonoBehaviour
 
             string jsonStr = www.downloadHandler.text;
 
-            ResData response = new ResData();
-            response = JsonUtility.FromJson<ResData>(jsonStr);
+            ResData response = JsonUtility.FromJson<ResData>(jsonStr);
             
             int count = 0;
-            int count1 = 0;
+            int btnIndex = 0;
             
             
-            foreach (DataTypes aggr in response.datatypes) {
-                if(aggr.lang == langname){
+            foreach (DataTypes datatype in response.datatypes) {
+                if(datatype.lang == langname){
                    count ++;
                 }
             }
 
             btns = new GameObject[count];
 
-            foreach (DataTypes aggr in response.datatypes) {
+            foreach (DataTypes datatype in response.datatypes) {
 
-                if(aggr.lang == langname){
+                if(datatype.lang == langname){
 
-                btns[count1] = Instantiate(btnDefault) as GameObject;
-                btns[count1].name = ("btn_" + count1);
-                btns[count1].transform.parent = btnsParent;
+                btns[btnIndex] = Instantiate(btnDefault);
+                btns[btnIndex].name = "btn_" + btnIndex;
+                btns[btnIndex].transform.parent = btnsParent;
 
-                btns[count1].GetComponentInChildren<Text>().text = aggr.datatype_title;
+                btns[btnIndex].GetComponentInChildren<Text>().text = datatype.datatype_title;
 
-                ButtonsManager newEventScript = btns[count1].GetComponentInChildren<ButtonsManager>(); 
+                ButtonsManager newEventScript = btns[btnIndex].GetComponentInChildren<ButtonsManager>(); 
 
-                newEventScript.set_datatype_id(int.Parse(aggr.id));
+                newEventScript.set_datatype_id(int.Parse(datatype.id));
 
-                newEventScript.set_datatype_title(aggr.datatype_title);
+                newEventScript.set_datatype_title(datatype.datatype_title);
 
-                count1++;
+                btnIndex++;
                 }
              }
 
