@@ -1,4 +1,4 @@
-// Jobs 1 to 5: log in, data types, language, object texts and the offline alert, through the lab's API stand-in.
+// Log in, data types, language, object texts and the offline alert, through the lab's API stand-in.
 using System.Linq;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 9 to 12: gaze annotations, labels that follow the viewer, the AR nearest annotation and info button.
+// Gaze annotations, labels that follow the viewer, the AR nearest annotation and info button.
 using System;
 using System.Reflection;
 using TMPro;

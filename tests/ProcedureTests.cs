@@ -1,4 +1,4 @@
-// Job 13: the guided microscope procedure, worked through the image target's virtual buttons.
+// The guided microscope procedure, worked through the image target's virtual buttons.
 using TMPro;
 using UnityEngine;
 using Vuforia;

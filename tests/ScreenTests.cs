@@ -1,4 +1,4 @@
-// Jobs 6 to 8: moving between scenes and menus, the help panel, the screen and VR mode.
+// Moving between scenes and menus, the help panel, the screen and VR mode.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.XR;
