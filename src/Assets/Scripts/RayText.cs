@@ -26,12 +26,12 @@ public class RayText : MonoBehaviour
     private void Start()
     {
         GameObject[] allspots = GameObject.FindGameObjectsWithTag("SpotTexts");
-        GameObject[] arrowtoshow = GameObject.FindGameObjectsWithTag("SpotArrows");
+        GameObject[] allarrows = GameObject.FindGameObjectsWithTag("SpotArrows");
         
         foreach (GameObject spot in allspots) {
             spot.SetActive(false);
         }
-        foreach (GameObject arr in arrowtoshow) {
+        foreach (GameObject arr in allarrows) {
             arr.SetActive(false);
         }
     }

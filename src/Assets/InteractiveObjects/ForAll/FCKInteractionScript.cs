@@ -10,7 +10,7 @@ public class FCKInteractionScript : MonoBehaviour, Iinteractable
     public GameObject Item;
     MeshRenderer[] childrenRend;
     public GameObject ItemToMove;
-    double FCkcounter;
+    double FCKcounter;
     float speed = 0.4f;
     public TextMeshPro MoveStageFCKText;
     public MicroscopisiScript MicroscopisiScript;
@@ -21,9 +21,9 @@ public class FCKInteractionScript : MonoBehaviour, Iinteractable
         {
             ItemToMove.transform.Translate(0, Time.deltaTime * speed, 0);
             Item.transform.Rotate(new Vector3(0, 0, -Time.deltaTime * 100));
-            if (FCkcounter < 18)
+            if (FCKcounter < 18)
             {
-                FCkcounter = FCkcounter + 0.5;
+                FCKcounter = FCKcounter + 0.5;
             }
             else
             {

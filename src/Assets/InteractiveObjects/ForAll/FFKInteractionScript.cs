@@ -9,7 +9,7 @@ public class FFKInteractionScript : MonoBehaviour, Iinteractable
     public bool rotating;
     public GameObject Item;
     MeshRenderer[] childrenRend;
-    double FFkcounter;
+    double FFKcounter;
     float speed = 0.1f;
     public GameObject ItemToMove;
     public TextMeshPro MoveStageFFKText;
@@ -21,9 +21,9 @@ public class FFKInteractionScript : MonoBehaviour, Iinteractable
         {
             ItemToMove.transform.Translate(0, Time.deltaTime * speed, 0);
             Item.transform.Rotate(new Vector3(0, 0, -Time.deltaTime * 100));
-            if (FFkcounter < 18)
+            if (FFKcounter < 18)
             {
-                FFkcounter = FFkcounter + 0.5;
+                FFKcounter = FFKcounter + 0.5;
             }
             else
             {
@@ -31,7 +31,7 @@ public class FFKInteractionScript : MonoBehaviour, Iinteractable
                 MoveStageFFKText.text = "OK";
                 MicroscopisiScript.MicroStepsList[15].isCompleted = true;
                 VBInteractions.isOkToGoToNext = true;
-                FFkcounter = 0;
+                FFKcounter = 0;
             }
         }
     }
