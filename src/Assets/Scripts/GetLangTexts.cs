@@ -48,12 +48,12 @@ public class GetLangTexts : MonoBehaviour
             {
                 jsonText = www.downloadHandler.text;
 
-                DisplayObjectText();
+                DisplayLangText();
             }
         }
     }
 
-    private void DisplayObjectText()
+    private void DisplayLangText()
     {
         Debug.Log("the button pressed is"+ LoadButtons.bPressedName);
         ResponseLangTexts dataResponse = JsonUtility.FromJson<ResponseLangTexts>(jsonText);
